@@ -233,6 +233,7 @@ public class Ball : MonoBehaviour
 	public void	Reset()
 	{
 		m_Speed = 4.6f;
+		m_BallForce = Vector3.zero;
 		m_CurrentScore = 0;
 		transform.localPosition = m_StartPos;
 		transform.localEulerAngles = m_StartRot;

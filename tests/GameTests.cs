@@ -49,6 +49,8 @@ public class GameTests
 		Assert.Equal (10, game.m_Level.tiles.Count);
 		Assert.Equal (0, game.m_Level.tiles[0].GetComponent<TileData> ().m_NbTile);
 		Assert.Equal (1.0f, game.m_Ball.transform.localPosition.x);
+		Program.Run (game, "30");
+		Assert.True (game.m_Ball.isGrounded);
 
 		RunUntilNot (game, Ball.BallState.Normal);
 		RunUntilNot (game, Ball.BallState.Dying);
