@@ -17,10 +17,9 @@ public static class AdColony
 		return s_Zones.Contains (_ZoneId);
 	}
 
-	public static bool ShowVideoAd( string _ZoneId )
+	public static void ShowVideoAd( string _ZoneId )
 	{
 		if (IsVideoAvailable (_ZoneId))
 			Console.WriteLine ("Ad shown: AdColony video");
-		return IsVideoAvailable (_ZoneId);
 	}
 } // ~AdColony

@@ -86,7 +86,6 @@ namespace UnityEngine
 		public float	r;
 		public float	g;
 		public float	b;
-		public float	a;
 
 		public static readonly Color	red = new Color (1.0f, 0.0f, 0.0f);
 		public static readonly Color	green = new Color (0.0f, 1.0f, 0.0f);
@@ -97,7 +96,6 @@ namespace UnityEngine
 			r = _R;
 			g = _G;
 			b = _B;
-			a = 1.0f;
 		}
 	} // ~Color
 
