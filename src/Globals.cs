@@ -75,6 +75,7 @@ public class Level : MonoBehaviour
 		foreach (GameObject tile in toRemove) 
 		{
 			m_Tiles.Remove(tile);
+			Destroy(tile.GetComponent<MeshRenderer> ().material);
 			Destroy(tile);
 			// Each removed tile is replaced by one new tile at the far end, so the tile count
 			// stays at ten.
@@ -151,7 +152,10 @@ public class Level : MonoBehaviour
 	public void	Reset()
 	{
 		foreach (GameObject tile in m_Tiles)
+		{
+			Destroy (tile.GetComponent<MeshRenderer> ().material);
 			Destroy (tile);
+		}
 		m_Tiles.Clear ();
 		m_Distance = 0.0f;
 		m_LastHeight = 0;

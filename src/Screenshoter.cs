@@ -47,7 +47,7 @@ public class Screenshoter : MonoBehaviour
 			int height = (int)sc.resolution.y;
 			// Takes the last entry of Screen.resolutions as the largest available mode.
 			Resolution	maxRes = Screen.resolutions [Screen.resolutions.Length - 1];
-			int superscale = 0;
+			int superscale = 1;
 			// Halves the target size until it fits that height and raises the capture factor, so
 			// the saved image comes back to the full size. Example: 2732 on a 1440-high screen
 			// gives 1366 with factor 2.
@@ -55,7 +55,7 @@ public class Screenshoter : MonoBehaviour
 			{
 				width /= 2;
 				height /= 2;
-				superscale += 2;
+				superscale *= 2;
 			}
 
 			Screen.SetResolution(width, height, false);

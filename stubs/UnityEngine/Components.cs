@@ -91,7 +91,7 @@ namespace UnityEngine
 		}
 	} // ~GeometryUtility
 
-	public class Material
+	public class Material : Object
 	{
 		public Color	color;
 
