@@ -57,11 +57,11 @@ public class BotPlayer : MonoBehaviour
 			if (currentData.m_AlreadyHitByBall == false)
 				return;
 
-			int height = Singleton<TheGame>.Instance.m_Level.tiles.IndexOf (currentTile);
-			height++;
+			int index = Singleton<TheGame>.Instance.m_Level.tiles.IndexOf (currentTile);
+			index++;
 			// Reads the next tile by index; this assumes the list always holds a tile past the
 			// current one.
-			GameObject nextTile = Singleton<TheGame>.Instance.m_Level.tiles [height];
+			GameObject nextTile = Singleton<TheGame>.Instance.m_Level.tiles [index];
 			currentData = nextTile.GetComponent<TileData> ();
 
 			if (currentData.m_Color != ball.currentColor) 
