@@ -61,8 +61,7 @@ public class Level : MonoBehaviour
 		Vector3 cameraPos = Singleton<TheGame>.Instance.ball.transform.localPosition;
 		foreach (GameObject tile in m_Tiles) 
 		{
-			Vector3 v = tile.transform.localPosition;
-			Vector3 p = v;
+			Vector3 p = tile.transform.localPosition;
 			p.x += tile.transform.localScale.x * 0.5f;
 			p.y += tile.transform.localScale.y;
 			bool bVisible = GeometryUtility.TestPlanesAABB(planes, tile.GetComponent<BoxCollider> ().bounds);
