@@ -122,7 +122,7 @@ public class Ball : MonoBehaviour
 	private void UpdateDying()
 	{
 		Vector3	scale = transform.localScale;
-		scale = Vector3.Lerp (scale, new Vector3(0,0,0), Time.deltaTime * 20.0f);
+		scale = Vector3.Lerp (scale, Vector3.zero, Time.deltaTime * 20.0f);
 		transform.localScale = scale;
 
 		// Only the first particle system decides when dying ends, so it should last at least as
